@@ -96,7 +96,7 @@ namespace woot
 
                 if (strFound.ToString() == "")
                 {
-                    r = new Regex(">I want one! (They're almost gone!)</a>");
+                    r = new Regex(">I want one! \\(They're almost gone!\\)</a>");
                     m = r.Match(strRawText);
 
                     strFound = m.Value;

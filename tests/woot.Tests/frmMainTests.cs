@@ -1,0 +1,99 @@
+using System;
+using System.IO;
+using woot.Properties;
+using Xunit;
+
+namespace woot.Tests
+{
+    public class frmMainTests
+    {
+        const string strWootPage = @"<h3 id=""ctl00_ContentPlaceHolder_TitleHeader"">Toaster</h3>
+<img src=""http://www.woot.com/Images/Sale/t.jpg"" alt="""" />
+<div class=""price""><span id=""PriceSpan"">$9.99</span></div>
+<dd id=""ConditionSpan"">Used</dd>
+<a id=""ctl00_ContentPlaceHolder_OrderButton2"" class=""one"" href=""WantOne.aspx?id=42"">I want one!</a>";
+        const string strSteepAndCheapPage = "<div id=\"rCol\">\n\t<h2>Jacket</h2>\n\t<div id=\"p\"><div class=\"lowPrice\">$49.95</div></div><div class=\"subTitle\">x</div></div>\n"
+            + "<img src=\"http://images.steepandcheap.com/images/items/large/j.jpg\" alt=\"\" />";
+        const string strMidnightBoxPage = "<div id=\"ProductFlashWrapper\"><img src=\"/img/l.jpg\" alt=\"\" /></div>\n<div id=\"ProductInformation\">\n<h3>Lamp</h3>\n<form></form>\n"
+            + "<div id=\"ProductPricing\"><h1>$12.50</h1></div>\n<tr><th>Condition:</th><td>Refurbished</td></tr><tr><th>Package:</th></tr>";
+        const string strYugsterPage = "<span class=\"divOfferTitle\">Bottle</span>\n<img src=\"http://www.yugster.com/pimages/b.gif\" />\n"
+            + "<span id=\"ctl00_cphMainBody_ucProdView_lblYugsterPrice\">$7.00</span>\n<a href=\"actOrder.aspx?o=1&amp;cid=815\" class=\"buy\">Buy</a>";
+
+        frmMain objMain = new frmMain();
+
+        // Writes the page to a file and points the site at it, so the check fetches it as it would the site.
+        void ServePage(int intSite, string strPage)
+        {
+            string strPath = Path.Combine(Path.GetTempPath(), "woot-test-" + intSite + ".html");
+            File.WriteAllText(strPath, strPage);
+            objMain.objSites[intSite].ViewURL = new Uri(strPath).AbsoluteUri;
+        }
+
+        [Theory]
+        [InlineData(0, strWootPage, "Toaster", "$9.99", "Used", "http://www.woot.com/Images/Sale/t.jpg", "http://www.woot.com/WantOne.aspx?id=42")]
+        [InlineData(1, strSteepAndCheapPage, "Jacket", "$49.95", "New", "http://images.steepandcheap.com/images/items/large/j.jpg", "http://www.steepandcheap.com/")]
+        [InlineData(2, strMidnightBoxPage, "Lamp", "$12.50", "Refurbished", "http://www.midnightbox.com/img/l.jpg", "https://www.midnightbox.com/checkout/cart")]
+        [InlineData(3, strYugsterPage, "Bottle", "$7.00", "New", "http://www.yugster.com/pimages/b.gif", "https://www.yugster.com/actOrder.aspx?cid=815")]
+        public void CheckShowsEveryFieldOfTheSitesPage(int intSite, string strPage, string strTitle, string strPrice, string strCondition, string strImage, string strPurchaseURL)
+        {
+            ServePage(intSite, strPage);
+            objMain.CheckSite(intSite);
+
+            clsItemProperties objSite = objMain.objSites[intSite];
+            Assert.Equal(new[] { strTitle, strPrice, strCondition, "In-Stock!", strImage, strPurchaseURL },
+                new[] { objSite.Title, objSite.Price, objSite.Condition, objSite.Status, objSite.Image, objSite.PurchaseURL });
+            Assert.Contains("Price: " + strPrice, objMain.lblDetails[intSite].Text);
+        }
+
+        [Theory]
+        [InlineData("I want one!", "In-Stock!")]
+        [InlineData("I want one! (They're almost gone!)", "In-Stock!")]
+        [InlineData("Sold out!", "Sold Out!")]
+        public void WootStatusFollowsTheOrderLink(string strLink, string strStatus)
+        {
+            ServePage(0, strWootPage.Replace("I want one!", strLink));
+            objMain.CheckSite(0);
+            Assert.Equal(strStatus, objMain.objSites[0].Status);
+        }
+
+        [Fact]
+        public void NewItemOnlyWhenTheTitleChanges()
+        {
+            ServePage(0, strWootPage);
+            objMain.CheckSite(0);
+            objMain.CheckSite(0);
+            Assert.False(objMain.objSites[0].NewItem);
+
+            ServePage(0, strWootPage.Replace("Toaster", "Kettle"));
+            objMain.CheckSite(0);
+            Assert.True(objMain.objSites[0].NewItem);
+        }
+
+        [Fact]
+        public void OnlyEnabledSitesPastTheirIntervalAreChecked()
+        {
+            try
+            {
+                Settings.Default.wootEnabled = false;
+                Settings.Default.snInterval = 60;
+                Settings.Default.mnInterval = 60;
+                Settings.Default.yugEnabled = false;
+                for (int intSite = 0; intSite < 4; intSite++)
+                    ServePage(intSite, "");
+                objMain.objSites[1].LastUpdate = DateTime.Now.AddSeconds(-61);
+                objMain.objSites[2].LastUpdate = DateTime.Now.AddSeconds(-30);
+                DateTime dtmBefore = DateTime.Now;
+
+                objMain.CheckSites();
+
+                Assert.Equal(DateTime.MinValue, objMain.objSites[0].LastUpdate);
+                Assert.True(objMain.objSites[1].LastUpdate >= dtmBefore);
+                Assert.True(objMain.objSites[2].LastUpdate < dtmBefore);
+            }
+            finally
+            {
+                Settings.Default.Reload();
+            }
+        }
+    }
+}
