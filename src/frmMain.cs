@@ -2,6 +2,8 @@ using System;
 using System.ComponentModel;
 using System.Diagnostics;
 using System.Drawing;
+using System.Media;
+using System.Net.Mail;
 using System.Windows.Forms;
 
 namespace woot
@@ -26,6 +28,7 @@ namespace woot
         PictureBox[] picImages = new PictureBox[4];
         LinkLabel[] lnkTitles = new LinkLabel[4];
         internal Label[] lblDetails = new Label[4];
+        internal Label lblStatus = new Label();
         Timer tmrCheck = new Timer();
 
         public frmMain()
@@ -36,6 +39,8 @@ namespace woot
             for (int intSite = 0; intSite < objSites.Length; intSite++)
                 AddSiteTab(intSite);
             Controls.Add(tabSites);
+            lblStatus.Dock = DockStyle.Bottom;
+            Controls.Add(lblStatus);
 
             tmrCheck.Interval = 1000;
             tmrCheck.Tick += delegate { CheckSites(); };
@@ -109,6 +114,37 @@ namespace woot
             lnkTitles[intSite].Text = objSite.Title;
             lblDetails[intSite].Text = "Price: " + objSite.Price + "\nCondition: " + objSite.Condition
                 + "\nStatus: " + objSite.Status + "\nLast update: " + objSite.LastUpdate;
+
+            if (objSite.NewItem && (bool)Properties.Settings.Default[strPrefixes[intSite] + "ChangeAlert"])
+                Alert(intSite);
+        }
+
+        /// <summary>
+        /// Plays a sound and emails the new item, as the QuickBuy settings ask. A failed send is
+        /// shown in the window and checking goes on.
+        /// </summary>
+        void Alert(int intSite)
+        {
+            clsItemProperties objSite = objSites[intSite];
+            if (Properties.Settings.Default.QuickBuyAudioAlert)
+                SystemSounds.Exclamation.Play();
+            if (!Properties.Settings.Default.QuickBuyAlertEmail)
+                return;
+            try
+            {
+                clsSystemInfo objSystemInfo = new clsSystemInfo();
+                string strEmail = Properties.Settings.Default.QuickBuyEmail;
+                MailMessage objMessage = new MailMessage(strEmail, strEmail, objSite.Title, objSite.Title + "\n"
+                    + lblDetails[intSite].Text + "\nBuy: " + objSite.PurchaseURL
+                    + "\nSent from " + objSystemInfo.GetHostName() + " (" + objSystemInfo.GetHostIP() + ")");
+                using (SmtpClient objSmtp = new SmtpClient(Properties.Settings.Default.QuickBuySmtp))
+                    objSmtp.Send(objMessage);
+                lblStatus.Text = "";
+            }
+            catch (Exception x)
+            {
+                lblStatus.Text = x.Message;
+            }
         }
 
         void OpenAddress(string strAddress)

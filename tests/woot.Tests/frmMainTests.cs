@@ -1,11 +1,14 @@
 using System;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading.Tasks;
 using woot.Properties;
 using Xunit;
 
 namespace woot.Tests
 {
-    public class frmMainTests
+    public class frmMainTests : IDisposable
     {
         const string strWootPage = @"<h3 id=""ctl00_ContentPlaceHolder_TitleHeader"">Toaster</h3>
 <img src=""http://www.woot.com/Images/Sale/t.jpg"" alt="""" />
@@ -20,6 +23,43 @@ namespace woot.Tests
             + "<span id=\"ctl00_cphMainBody_ucProdView_lblYugsterPrice\">$7.00</span>\n<a href=\"actOrder.aspx?o=1&amp;cid=815\" class=\"buy\">Buy</a>";
 
         frmMain objMain = new frmMain();
+
+        // Settings changed by a test live in memory only and are read back from storage after it.
+        // The sound alert is off: with no sound card, Mono's player keeps a core busy.
+        public frmMainTests()
+        {
+            Settings.Default.QuickBuyAudioAlert = false;
+        }
+
+        public void Dispose()
+        {
+            Settings.Default.Reload();
+        }
+
+        // Answers one SMTP session on the listener and returns the message it was sent.
+        static string ReceiveMail(TcpListener objListener)
+        {
+            using (TcpClient objClient = objListener.AcceptTcpClient())
+            using (StreamReader sr = new StreamReader(objClient.GetStream()))
+            using (StreamWriter sw = new StreamWriter(objClient.GetStream()))
+            {
+                sw.AutoFlush = true;
+                sw.Write("220 localhost\r\n");
+                string strMessage = "", strLine;
+                while ((strLine = sr.ReadLine()) != null && strLine != "QUIT")
+                {
+                    if (strLine == "DATA")
+                    {
+                        sw.Write("354 go on\r\n");
+                        while ((strLine = sr.ReadLine()) != ".")
+                            strMessage += strLine + "\n";
+                    }
+                    sw.Write("250 ok\r\n");
+                }
+                sw.Write("221 bye\r\n");
+                return strMessage;
+            }
+        }
 
         // Writes the page to a file and points the site at it, so the check fetches it as it would the site.
         void ServePage(int intSite, string strPage)
@@ -72,27 +112,54 @@ namespace woot.Tests
         [Fact]
         public void OnlyEnabledSitesPastTheirIntervalAreChecked()
         {
+            Settings.Default.wootEnabled = false;
+            Settings.Default.snInterval = 60;
+            Settings.Default.mnInterval = 60;
+            Settings.Default.yugEnabled = false;
+            for (int intSite = 0; intSite < 4; intSite++)
+                ServePage(intSite, "");
+            objMain.objSites[1].LastUpdate = DateTime.Now.AddSeconds(-61);
+            objMain.objSites[2].LastUpdate = DateTime.Now.AddSeconds(-30);
+            DateTime dtmBefore = DateTime.Now;
+
+            objMain.CheckSites();
+
+            Assert.Equal(DateTime.MinValue, objMain.objSites[0].LastUpdate);
+            Assert.True(objMain.objSites[1].LastUpdate >= dtmBefore);
+            Assert.True(objMain.objSites[2].LastUpdate < dtmBefore);
+        }
+
+        [Fact]
+        public void NewItemIsEmailedOnlyWhereTheSitesChangeAlertIsOn()
+        {
+            TcpListener objListener = new TcpListener(IPAddress.Loopback, 25);
+            objListener.Start();
             try
             {
-                Settings.Default.wootEnabled = false;
-                Settings.Default.snInterval = 60;
-                Settings.Default.mnInterval = 60;
-                Settings.Default.yugEnabled = false;
-                for (int intSite = 0; intSite < 4; intSite++)
-                    ServePage(intSite, "");
-                objMain.objSites[1].LastUpdate = DateTime.Now.AddSeconds(-61);
-                objMain.objSites[2].LastUpdate = DateTime.Now.AddSeconds(-30);
-                DateTime dtmBefore = DateTime.Now;
+                Settings.Default.QuickBuyAlertEmail = true;
+                Settings.Default.QuickBuySmtp = "127.0.0.1";
+                Task<string> tskMail = Task.Run(() => ReceiveMail(objListener));
 
-                objMain.CheckSites();
+                Settings.Default.wootChangeAlert = false;
+                ServePage(0, strWootPage);
+                objMain.CheckSite(0);
+                Settings.Default.wootChangeAlert = true;
+                ServePage(0, strWootPage.Replace("Toaster", "Kettle"));
+                objMain.CheckSite(0);
 
-                Assert.Equal(DateTime.MinValue, objMain.objSites[0].LastUpdate);
-                Assert.True(objMain.objSites[1].LastUpdate >= dtmBefore);
-                Assert.True(objMain.objSites[2].LastUpdate < dtmBefore);
+                Assert.True(tskMail.Wait(10000));
+                Assert.Contains("Subject: Kettle\n", tskMail.Result);
+                Assert.Contains(Dns.GetHostName(), tskMail.Result);
+                Assert.Equal("", objMain.lblStatus.Text);
+
+                objListener.Stop();
+                ServePage(0, strWootPage);
+                objMain.CheckSite(0);
+                Assert.NotEqual("", objMain.lblStatus.Text);
             }
             finally
             {
-                Settings.Default.Reload();
+                objListener.Stop();
             }
         }
     }
