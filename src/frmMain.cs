@@ -41,6 +41,13 @@ namespace woot
             Controls.Add(tabSites);
             lblStatus.Dock = DockStyle.Bottom;
             Controls.Add(lblStatus);
+            MenuStrip mnuMain = new MenuStrip();
+            mnuMain.Items.Add("Options...", null, delegate
+            {
+                using (frmOptions objOptions = new frmOptions())
+                    objOptions.ShowDialog(this);
+            });
+            Controls.Add(mnuMain);
 
             tmrCheck.Interval = 1000;
             tmrCheck.Tick += delegate { CheckSites(); };

@@ -24,6 +24,13 @@ namespace woot.Tests
 
         frmMain objMain = new frmMain();
 
+        // Each run saves its settings in a new folder (Mono keeps them under XDG_DATA_HOME), so a
+        // save starts from the defaults, as on a new machine.
+        static frmMainTests()
+        {
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Path.GetTempPath(), "woot-test-" + Guid.NewGuid()));
+        }
+
         // Settings changed by a test live in memory only and are read back from storage after it.
         // The sound alert is off: with no sound card, Mono's player keeps a core busy.
         public frmMainTests()
@@ -161,6 +168,33 @@ namespace woot.Tests
             {
                 objListener.Stop();
             }
+        }
+
+        // Opens the options dialog, switches woot on or off in it, and answers it with OK or Cancel.
+        static void AnswerOptions(bool blnWootEnabled, bool blnOK)
+        {
+            frmOptions objOptions = new frmOptions();
+            objOptions.Shown += delegate
+            {
+                Settings.Default.wootEnabled = blnWootEnabled;
+                (blnOK ? objOptions.btnOK : objOptions.btnCancel).PerformClick();
+            };
+            objOptions.ShowDialog();
+        }
+
+        [Fact]
+        public void OptionsOKSavesWhatTheChecksFollowAndCancelDropsTheEdits()
+        {
+            for (int intSite = 0; intSite < 4; intSite++)
+                ServePage(intSite, "");
+            AnswerOptions(false, true);
+            AnswerOptions(true, false);
+            Assert.False(Settings.Default.wootEnabled);
+            Assert.Equal("youremail@youremail.com", Settings.Default.QuickBuyEmail);
+
+            objMain.CheckSites();
+            Assert.Equal(DateTime.MinValue, objMain.objSites[0].LastUpdate);
+            Assert.NotEqual(DateTime.MinValue, objMain.objSites[1].LastUpdate);
         }
     }
 }
