@@ -21,7 +21,7 @@ namespace woot
                 // lines.
                 strRawText = strRawText.Replace("\n", "");
 
-                Regex r = new Regex("<div id=\"ProductInformation\"><h3>.*</h3><form");
+                Regex r = new Regex("<div id=\"ProductInformation\"><h3>.*?</h3><form");
                 Match m = r.Match(strRawText);
 
                 String strTitle = m.Value;
@@ -42,7 +42,7 @@ namespace woot
             {
                 strRawText = strRawText.Replace("\n", "");
 
-                Regex r = new Regex("ProductPricing\"><h1>.*</h1>");
+                Regex r = new Regex("ProductPricing\"><h1>.*?</h1>");
                 //ProductPricing"><h1>$19.99</h1>
                 Match m = r.Match(strRawText);
 
@@ -64,7 +64,7 @@ namespace woot
             {
                 strRawText = strRawText.Replace("\n", "");
 
-                Regex r = new Regex("<th>Condition:</th><td>.*</td></tr><tr><th>Package:");
+                Regex r = new Regex("<th>Condition:</th><td>.*?</td></tr><tr><th>Package:");
                 Match m = r.Match(strRawText);
 
                 String strCondition = m.Value;

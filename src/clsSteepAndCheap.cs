@@ -20,7 +20,7 @@ namespace woot
 				strRawText = strRawText.Replace("\t","");
 
 				//Find and synthesize key item detail
-				Regex r = new Regex("<div id=\"rCol\"><h2>.*</h2><div id=");
+				Regex r = new Regex("<div id=\"rCol\"><h2>.*?</h2><div id=");
 				Match m = r.Match(strRawText);
 				string rValue = m.Value;
 				rValue = rValue.Replace("<div id=\"rCol\"><h2>","");
@@ -42,7 +42,7 @@ namespace woot
 				strRawText = strRawText.Replace("\t","");
 
 				//Find and synthesize key item detail
-				Regex r = new Regex("<div class=\"lowPrice\">.*</div></div><div class=\"subTitle\"");
+				Regex r = new Regex("<div class=\"lowPrice\">.*?</div></div><div class=\"subTitle\"");
 				Match m = r.Match(strRawText);
 				string rValue = m.Value;
 				rValue = rValue.Replace("<div class=\"lowPrice\">","");

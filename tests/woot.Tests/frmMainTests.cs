@@ -79,7 +79,9 @@ namespace woot.Tests
         [Theory]
         [InlineData(0, strWootPage, "Toaster", "$9.99", "Used", "http://www.woot.com/Images/Sale/t.jpg", "http://www.woot.com/WantOne.aspx?id=42")]
         [InlineData(1, strSteepAndCheapPage, "Jacket", "$49.95", "New", "http://images.steepandcheap.com/images/items/large/j.jpg", "http://www.steepandcheap.com/")]
+        [InlineData(1, strSteepAndCheapPage + "\n<div id=\"rCol\"><h2>Gloves</h2><div id=\"q\"><div class=\"lowPrice\">$5</div></div><div class=\"subTitle\">y</div>", "Jacket", "$49.95", "New", "http://images.steepandcheap.com/images/items/large/j.jpg", "http://www.steepandcheap.com/")]
         [InlineData(2, strMidnightBoxPage, "Lamp", "$12.50", "Refurbished", "http://www.midnightbox.com/img/l.jpg", "https://www.midnightbox.com/checkout/cart")]
+        [InlineData(2, strMidnightBoxPage + "\n<h3>Desk</h3><form></form><h1>$1</h1><tr><th>Condition:</th><td>Used</td></tr><tr><th>Package:</th></tr>", "Lamp", "$12.50", "Refurbished", "http://www.midnightbox.com/img/l.jpg", "https://www.midnightbox.com/checkout/cart")]
         [InlineData(3, strYugsterPage, "Bottle", "$7.00", "New", "http://www.yugster.com/pimages/b.gif", "https://www.yugster.com/actOrder.aspx?cid=815")]
         public void CheckShowsEveryFieldOfTheSitesPage(int intSite, string strPage, string strTitle, string strPrice, string strCondition, string strImage, string strPurchaseURL)
         {
