@@ -102,16 +102,16 @@ namespace woot
                 // After the prefix and "alt=" are removed, the text still holds the closing quote
                 // and a trailing space. Substring(1, Length - 3) drops the first character and the
                 // last two. For example, "/img/a.jpg\" " (length 12) becomes "img/a.jpg" (length
-                // 9), which is then joined to the site root. An empty match throws here, and the
-                // exception message is returned in place of an address.
+                // 9), which is then joined to the site root. An empty match throws here, and no
+                // address is returned.
                 strImage = strImage.Substring(1, strImage.Length - 3);
 
                 return "http://www.midnightbox.com/" + strImage.ToString();
             }
-            catch(Exception Ex) {
+            catch(Exception) {
                 
                 
-                return Ex.Message;}
+                return "";}
         }
 
         public override string ParsePurchaseURL(string strRawText)

@@ -5,7 +5,7 @@ namespace woot
 {
 	/// <summary>
 	/// Each Parse method returns the exception message text in place of a value when parsing fails,
-	/// so callers receive a string either way.
+	/// except ParseImage, which returns no address; callers receive a string either way.
 	/// </summary>
 	class clsYugster : clsItemProperties 
 	{
@@ -97,14 +97,14 @@ namespace woot
 				Match m = r.Match(strRawText);
 				string rValue = m.Value;
 				// Drops the leading 'src="' (five characters) so only the image address remains;
-				// with no match, Remove throws and the message is returned.
+				// with no match, Remove throws and no address is returned.
 				rValue = rValue.Remove(0,5);
 				//Return synthesized item detail
 				return rValue.ToString();
 			}
-			catch (Exception x)
+			catch (Exception)
 			{
-				return x.Message;
+				return "";
 			}
 		}
 
