@@ -142,14 +142,14 @@ namespace woot
                 Regex r = new Regex("<a id=\"ctl00_ContentPlaceHolder_OrderButton2\" class=\"one\" href=\"WantOne.aspx?.*\">");
                 Match m = r.Match(strRawText);
 
-                String PurchaseURL = m.Value;
+                String strPurchaseID = m.Value;
                 // Strips everything before the id value, then the closing quote and bracket,
                 // leaving only the id appended to the fixed order address. With no match, the
                 // result is the bare order address with an empty id.
-                PurchaseURL = PurchaseURL.Replace("<a id=\"ctl00_ContentPlaceHolder_OrderButton2\" class=\"one\" href=\"WantOne.aspx?id=", "");
-                PurchaseURL = PurchaseURL.Replace("\">", "");
+                strPurchaseID = strPurchaseID.Replace("<a id=\"ctl00_ContentPlaceHolder_OrderButton2\" class=\"one\" href=\"WantOne.aspx?id=", "");
+                strPurchaseID = strPurchaseID.Replace("\">", "");
 
-                return "http://www.woot.com/WantOne.aspx?id=" + PurchaseURL.ToString();
+                return "http://www.woot.com/WantOne.aspx?id=" + strPurchaseID.ToString();
             }
             catch(Exception Ex)
             {
