@@ -4,8 +4,8 @@ using System.Text.RegularExpressions;
 namespace woot
 {
     /// <summary>
-    /// Parser for a page whose markup is matched with newlines removed first, as done in each
-    /// method below.
+    /// Parser for a page whose title, price and condition markup is matched with newlines removed
+    /// first, as done in those methods below.
     /// </summary>
     class clsMidnightBox: clsItemProperties
     {
@@ -89,7 +89,6 @@ namespace woot
 
         public override string ParseImage(string strRawText)
         {
-            
             try
             {
                 // Newlines are not removed here, so the image tag must sit on one line.
@@ -108,10 +107,10 @@ namespace woot
 
                 return "http://www.midnightbox.com/" + strImage.ToString();
             }
-            catch(Exception) {
-                
-                
-                return "";}
+            catch(Exception)
+            {
+                return "";
+            }
         }
 
         public override string ParsePurchaseURL(string strRawText)
